@@ -82,6 +82,8 @@ public class MainMenu : MonoBehaviour
     {
         // Loads whichever scene is at build index 0.
         SceneManager.LoadScene(0);
+        // A pause or the game-over freeze leaves timeScale at 0, which would stall the home screen.
+        Time.timeScale = 1;
     }
 
 
