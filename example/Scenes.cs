@@ -22,12 +22,13 @@ public static class Scenes
     static void Menu()
     {
         var prefabs = Make("Prefabs", null, false);
+        // The panels are saved showing; HomeScreen hides all but the start menu on entry.
         var home = Make("HomeScreen").AddComponent<HomeScreen>();
         home.startMenu = Make("StartMenu");
-        home.RuleMenu = Make("RulesPage1", null, false);
-        home.RuleMenu2 = Make("RulesPage2", null, false);
-        home.levelMenu = Make("LevelMenu", null, false);
-        home.leaderboardMenu = Make("LeaderboardMenu", null, false);
+        home.RuleMenu = Make("RulesPage1");
+        home.RuleMenu2 = Make("RulesPage2");
+        home.levelMenu = Make("LevelMenu");
+        home.leaderboardMenu = Make("LeaderboardMenu");
         MakeButton("Play", home.startMenu, home.SelectLevel);
         MakeButton("HowToPlay", home.startMenu, home.HowToPlay);
         MakeButton("Leaderboard", home.startMenu, home.LeaderBoard);
@@ -98,12 +99,13 @@ public static class Scenes
         menu.slowPowerUpButton = spawner.slowDownTimerButton = MakeButton("SlowTime", null, menu.SlowPowerDown, false).gameObject;
         menu.bigBirdButton = spawner.bigBirdButton = MakeButton("BigBirds", null, menu.BigBird, false).gameObject;
         menu.wipeButton = spawner.wipeBirdsButton = MakeButton("WipeBirds", null, menu.WipeBirds, false).gameObject;
-        menu.pauseMenu = Make("PauseMenu", null, false);
+        // Saved showing, like the game-over panel; MainMenu and spawnManager hide them on entry.
+        menu.pauseMenu = Make("PauseMenu");
         MakeButton("Resume", menu.pauseMenu, menu.ResumeButton);
         MakeButton("Play", menu.pauseMenu, menu.PlayButton);
         MakeButton("Menu", menu.pauseMenu, menu.LoadMenu);
 
-        var over = menu.gameOverMenu = spawner.gameOverUI = Make("GameOver", null, false);
+        var over = menu.gameOverMenu = spawner.gameOverUI = Make("GameOver");
         spawner.scoreFInalText = MakeText("FinalScore", over);
         var board = Board(over);
         var scores = Set(Make("ScoreManager", over).AddComponent<ScoreManager>(), ("inputName", Make("Name", over).AddComponent<TMP_InputField>()), ("inputScore", spawner.scoreFInalText));

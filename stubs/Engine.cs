@@ -196,6 +196,7 @@ namespace UnityEngine
             Time.scaled = Time.unscaled = 0;
             Time.timeScale = 1f;
             Application.targetFrameRate = -1;
+            QualitySettings.vSyncCount = 1;
             Advertisement.Reset();
             LeaderboardCreator.Reset();
         }
