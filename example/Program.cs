@@ -26,6 +26,7 @@ while (!Engine.quitRequested && (line = Console.ReadLine()) != null)
     string name = words.Length > 1 ? words[1] : "";
     string text = words.Length > 2 ? words[2] : "";
     var target = GameObject.Find(name);
+    // A command whose name finds nothing to act on falls through to the default line.
     switch (command)
     {
         case "":
