@@ -71,8 +71,8 @@ public static class Scenes
         // Each crow crosses the screen from the side where spawnManager puts it.
         spawner.leftCrow = Crow("BlueLeft", "Blue", true, prefabs);
         spawner.rightCrow = Crow("BlueRight", "Blue", false, prefabs);
-        spawner.goldRightCrow = Crow("GoldRight", "Yellow", true, prefabs);
-        spawner.goldLeftCrow = Crow("GoldLeft", "Yellow", false, prefabs);
+        spawner.goldRightCrow = Crow("GoldRight", "Yellow", false, prefabs);
+        spawner.goldLeftCrow = Crow("GoldLeft", "Yellow", true, prefabs);
         spawner.orangeLeftCrow = Crow("OrangeLeft", "Orange", true, prefabs);
         spawner.orangeRightCrow = Crow("OrangeRight", "Orange", false, prefabs);
         spawner.RedRightCrow = Make("RedCrow", prefabs);

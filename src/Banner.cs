@@ -45,7 +45,10 @@ public class Banner : MonoBehaviour
     private void OnBannerLoaded()
     {
         Debug.Log("Banner loaded");
+        // A later load must not wire the clicks a second time.
+        _showBannerButton.onClick.RemoveListener(ShowBannerAd);
         _showBannerButton.onClick.AddListener(ShowBannerAd);
+        _hideBannerButton.onClick.RemoveListener(HideBannerAd);
         _hideBannerButton.onClick.AddListener(HideBannerAd);
         _showBannerButton.interactable = true;
         _hideBannerButton.interactable = true;

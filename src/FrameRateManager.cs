@@ -14,9 +14,19 @@ public class FrameRateManager : MonoBehaviour
     private int MaxRate = 9999;
     
     private float currentFrameTime;
+
+    // The manager kept from the first load; the copy in a reloaded scene removes itself.
+    private static FrameRateManager instance;
  
     private void Awake()
     {
+        if (instance != null)
+        {
+            Destroy(gameObject);
+            return;
+        }
+        instance = this;
+
         //Will not destroy this object when Scene Manager is called.
         DontDestroyOnLoad(this);
         

@@ -32,10 +32,10 @@ public class Interstitial : MonoBehaviour, IUnityAdsLoadListener, IUnityAdsShowL
     }
     
     /// <summary>
-    /// Loading alone also freezes time, even before the ad is shown.
+    /// Loading leaves time alone: the load that RePlay asks for may answer after the reloaded
+    /// round has started.
     /// </summary>
     public void OnUnityAdsAdLoaded(string adUnitId) {
-        Time.timeScale = 0f;
     }
 
     public void OnUnityAdsFailedToLoad(string _adUnitId, UnityAdsLoadError error, string message) {
@@ -44,6 +44,8 @@ public class Interstitial : MonoBehaviour, IUnityAdsLoadListener, IUnityAdsShowL
 
     public void OnUnityAdsShowFailure(string _adUnitId, UnityAdsShowError error, string message) {
         Debug.Log($"Error showing Ad Unit {_adUnitId}: {error.ToString()} - {message}");
+        // With no ad to wait for, the level restarts at once.
+        FindObjectOfType<MainMenu>().RePlay();
     }
 
     public void OnUnityAdsShowStart(string _adUnitId)

@@ -159,11 +159,11 @@ public class spawnManager : MonoBehaviour
        //spawns in the golds
         float rightHeight = Random.Range(minSpawnHeight, maxSpawnHeight);
         rightSpawnPosition = new Vector2(spawnPosition, rightHeight);
-        Instantiate(goldRightCrow, leftSpawnPosition, goldLeftCrow.transform.rotation);
+        Instantiate(goldRightCrow, rightSpawnPosition, goldRightCrow.transform.rotation);
 
         float leftHeight = Random.Range(minSpawnHeight, maxSpawnHeight);
         leftSpawnPosition = new Vector2(-spawnPosition - 1f, leftHeight);
-        Instantiate(goldLeftCrow, rightSpawnPosition, goldRightCrow.transform.rotation);
+        Instantiate(goldLeftCrow, leftSpawnPosition, goldLeftCrow.transform.rotation);
     }
 
     void SpawnOrangeCrow()
@@ -274,7 +274,11 @@ public class spawnManager : MonoBehaviour
         // Realtime wait, so the slow-down lasts 5 real seconds rather than 12.5 slowed ones.
         yield return new WaitForSecondsRealtime(5f);
 
-       Time.timeScale = 1;
+        // A pause or the game over that froze time meanwhile keeps it frozen.
+        if (Time.timeScale > 0)
+        {
+            Time.timeScale = 1;
+        }
         
 
     }

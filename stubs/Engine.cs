@@ -182,6 +182,7 @@ namespace UnityEngine
         // Clears every object, scene, timer and service between tests.
         public static void Reset()
         {
+            objects.ForEach(o => o.destroyed = true);
             objects.Clear();
             doomed.Clear();
             coroutines.Clear();
@@ -227,6 +228,7 @@ namespace UnityEngine
             {
                 return;
             }
+            obj.destroyed = true;
             foreach (var script in obj.components.OfType<MonoBehaviour>())
             {
                 if (script.awoken)

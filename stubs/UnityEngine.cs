@@ -12,6 +12,32 @@ namespace UnityEngine
     {
         public string name;
 
+        // A destroyed object, or a component of one, equals null, as in the engine.
+        public static bool operator ==(Object a, Object b)
+        {
+            return ReferenceEquals(a, b) || (Gone(a) && Gone(b));
+        }
+
+        public static bool operator !=(Object a, Object b)
+        {
+            return !(a == b);
+        }
+
+        public override bool Equals(object other)
+        {
+            return ReferenceEquals(this, other);
+        }
+
+        public override int GetHashCode()
+        {
+            return base.GetHashCode();
+        }
+
+        static bool Gone(Object o)
+        {
+            return ReferenceEquals(o, null) || (o as GameObject ?? (o as Component)?.gameObject).destroyed;
+        }
+
         public static GameObject Instantiate(GameObject original)
         {
             return Instantiate(original, original.transform.position, original.transform.rotation);
@@ -65,6 +91,7 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         internal bool active = true;
         internal bool kept;
+        internal bool destroyed;
 
         public GameObject(string name)
         {

@@ -26,10 +26,16 @@ public class AdsTests : GameTest
         Assert.False(Advertisement.isInitialized);
     }
 
-    [Fact]
-    public void ReplayShowsTheInterstitialThenRestartsTheRound()
+    // Without the home screen's start the show fails, and the round restarts all the same.
+    [Theory]
+    [InlineData(true)]
+    [InlineData(false)]
+    public void ReplayShowsTheInterstitialThenRestartsTheRound(bool adsStarted)
     {
-        Menu();
+        if (adsStarted)
+        {
+            Menu();
+        }
         Engine.Load("Easy");
         Engine.Run(61);
         var round = Spawner;
@@ -39,6 +45,9 @@ public class AdsTests : GameTest
         Assert.NotSame(round, Spawner);
         Assert.Equal(1f, Time.timeScale);
         Assert.Null(Find("GameOver"));
+        // The load that Replay asked for may answer in the new round.
+        Object.FindObjectOfType<Interstitial>().OnUnityAdsAdLoaded("Interstitial_Android");
+        Assert.Equal(1f, Time.timeScale);
     }
 
     [Fact]

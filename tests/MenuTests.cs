@@ -99,6 +99,10 @@ public class MenuTests : GameTest
         Engine.Load("Menu");
         Assert.Equal(0, QualitySettings.vSyncCount);
         Engine.Load("Easy");
+        Engine.Load("Menu");
+        Engine.Frame();
+        Assert.Single(Engine.Objects, o => o.GetComponent<FrameRateManager>() != null);
+        Engine.Load("Easy");
         var clock = Stopwatch.StartNew();
         Engine.Run(0.5f);
         Assert.True(clock.Elapsed.TotalSeconds >= 0.45);

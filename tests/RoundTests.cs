@@ -73,6 +73,16 @@ public class RoundTests : GameTest
     {
         Engine.Load("Easy");
         Engine.Run(8.1f);
+        // The gold pair starts one on each side, each at its own height, and flies inward.
+        var gold = GameObject.FindGameObjectsWithTag("Yellow");
+        var blueHeights = GameObject.FindGameObjectsWithTag("Blue").Select(c => c.transform.position.y);
+        Assert.Equal(2, gold.Length);
+        Assert.All(gold, c =>
+        {
+            Assert.Equal(c.name == "GoldLeft(Clone)", c.transform.position.x < 0);
+            Assert.Equal(c.transform.position.x < 0, c.GetComponent<Rigidbody2D>().velocity.x > 0);
+            Assert.DoesNotContain(c.transform.position.y, blueHeights);
+        });
         Engine.Tap(First("Gold"));
         Assert.Equal(2f, Spawner.finalScore);
         float timeLeft = Spawner.timeLeft;
@@ -172,6 +182,26 @@ public class RoundTests : GameTest
         Assert.Equal(1f, Spawner.leftCrow.transform.localScale.x);
         Engine.Run(3);
         Assert.Equal(0.4f, Spawner.leftCrow.transform.localScale.x);
+    }
+
+    // Slow time ending on real time leaves a pause or the game over frozen.
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void SlowTimeEndingKeepsAPauseOrTheGameOverFrozen(bool pause)
+    {
+        Engine.Load("Easy");
+        Engine.Frame();
+        Spawner.timeLeft = 1;
+        Spawner.slowDownTimerButton.SetActive(true);
+        Press("SlowTime");
+        if (pause)
+        {
+            Press("Pause");
+        }
+        Engine.Run(6);
+        Assert.NotNull(Find(pause ? "PauseMenu" : "GameOver"));
+        Assert.Equal(0f, Time.timeScale);
     }
 
     static void Paused(bool paused)
