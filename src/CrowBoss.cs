@@ -50,7 +50,7 @@ public class CrowBoss : MonoBehaviour
 
         // Past x=±30 the boss counts as escaped: it is removed with no reward and its health bar
         // is hidden.
-        if (this.gameObject.transform.position.x > 30 || this.gameObject.transform.position.x > 30 || this.gameObject.transform.position.x < -30)
+        if (this.gameObject.transform.position.x > 30 || this.gameObject.transform.position.x < -30)
         {
             Destroy(gameObject);
             spawnManager.bossHealthUI.SetActive(false);

@@ -41,7 +41,7 @@ public class CrowMove : MonoBehaviour
         }
 
         // Destroys bird when exiting edge of screen
-        if (this.gameObject.transform.position.x > 30 || this.gameObject.transform.position.x > 30 || this.gameObject.transform.position.x < -30)
+        if (this.gameObject.transform.position.x > 30 || this.gameObject.transform.position.x < -30)
         {
             Destroy(gameObject);
         }
